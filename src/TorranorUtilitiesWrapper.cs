@@ -116,6 +116,7 @@ namespace EvleTro
                 ovTraceRecord.TraceData = argTraceData;
 
                 string message = XmlSerializeUtils.ToXML<TraceRecord>(ovTraceRecord);
+                ovUtilties.TraceAsync(message);
             }
             catch (Exception ex)
             {
@@ -167,6 +168,7 @@ namespace EvleTro
                 ovTraceRecord.TraceData = argTraceData;
 
                 string message = XmlSerializeUtils.ToXML<TraceRecord>(ovTraceRecord);
+                ovUtilties.TraceAsync(message);
             }
             catch (Exception ex)
             {
@@ -216,6 +218,7 @@ namespace EvleTro
                 ovTraceRecord.TraceType = Torranor.Utilities.TorranorTrace.eTraceType.STRING;
 
                 string message = XmlSerializeUtils.ToXML<TraceRecord>(ovTraceRecord);
+                ovUtilties.TraceAsync(message);
             }
             catch (Exception ex)
             {
