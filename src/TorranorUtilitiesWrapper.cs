@@ -74,7 +74,8 @@ namespace EvleTro
 
         /// <summary>
         /// Sets up the client the same way as DebugWrite, then builds a trace record from typed
-        /// values and turns it into XML. Any exception is only written to the local trace.
+        /// values, turns it into XML and sends that to the service's Trace. Any exception is only
+        /// written to the local trace.
         /// </summary>
         public static void TraceLine(Torranor.Utilities.TorranorTrace.eSubSystem SubSystemID
                                 , Torranor.Utilities.TorranorTrace.eEventType EventType
