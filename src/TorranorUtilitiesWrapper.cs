@@ -1,6 +1,5 @@
 using System;
 using System.ServiceModel;
-using System;
 using System.Xml.Serialization;
 using System.Diagnostics;
 using Torranor.Utilities;
